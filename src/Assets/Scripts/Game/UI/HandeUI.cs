@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HandeUI : MonoBehaviour
+{
+
+    void Start()
+    {}
+
+    void Update()
+    {}
+}
