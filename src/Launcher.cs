@@ -50,6 +50,11 @@ public class Launcher : MonoBehaviour
           Manager.Tick(Time.deltaTime);
     }
 
+    void OnApplicationQuit()
+    {
+        Manager.Terminate();
+    }
+
 
 
 }

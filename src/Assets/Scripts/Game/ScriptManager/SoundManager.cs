@@ -31,6 +31,8 @@ public class SoundManager : IManager
     /// <param name="_audioSound"></param>
     public void PlayAudioSound(AudioSource _audioSource, AudioClip _audioSound)
     {
+        if (!Manager.Get<ConfigManager>().Get<UserConfig>().GetData().audioSwitch)
+            return;
         _audioSource.clip = _audioSound;
         _audioSource.Play();
     }

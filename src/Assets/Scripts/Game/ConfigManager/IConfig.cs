@@ -1,0 +1,4 @@
+public interface IConfig
+{
+    void Load();
+}

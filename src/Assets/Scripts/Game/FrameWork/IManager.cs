@@ -1,0 +1,5 @@
+public interface IManager
+{
+    void Init();
+    void Terminate();
+}

@@ -1,0 +1,4 @@
+public interface Tickable
+{
+    void Tick(float dt);
+}
