@@ -74,7 +74,7 @@ public class GameTests
         Assert.Contains("TapDB setUser", game.AwakeLog);
         Assert.DoesNotContain("banner ad", game.AwakeLog);
         Assert.Contains("OpenedSDK banner ad", game.Log.ToString());
-        Assert.Equal("Scene1(Clone)", Children("GameRoot/UIRoot/Panels/LoadingPanel").Last().name);
+        Assert.Equal("Scene1(Clone)", Children("GameRoot/UIRoot/Panels/LoadingPanel").Single().name);
     }
 
     [Fact]
@@ -216,7 +216,7 @@ public class GameTests
         Click(Shop + "Item6/buyBtn");
         Click(Shop + "Item6/useBtn");
         Assert.Equal(1001, User.usingScenes);
-        Assert.Equal("Scene2(Clone)", Children("GameRoot/UIRoot/Panels/LoadingPanel").Last().name);
+        Assert.Equal("Scene2(Clone)", Children("GameRoot/UIRoot/Panels/LoadingPanel").Single().name);
         User.usingScenes = 1000;
     }
 
@@ -432,7 +432,8 @@ public class GameTests
         HandCtrl hand = new GameObject("hand").AddComponent<HandCtrl>();
         hand.Run(10, 5);
         Wait(45 / 60f);
-        Assert.Equal(new Vector3(300, 150, 0).ToString(), hand.transform.localPosition.ToString());
+        Assert.Equal(300, hand.transform.localPosition.x, 3);
+        Assert.Equal(150, hand.transform.localPosition.y, 3);
         Wait(20 / 60f);
         Assert.True(hand.transform.localPosition.x < 300);
     }

@@ -38,8 +38,6 @@ namespace UnityEngine
             Vector3 d = target - current;
             return d.magnitude <= maxDistanceDelta ? target : current + d.normalized * maxDistanceDelta;
         }
-
-        public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
     }
 
     public struct Quaternion
