@@ -308,13 +308,18 @@ namespace UnityEngine
 
         internal static void After(float t, Action act) { timers.Add((now + t, act)); }
 
+        static List<MonoBehaviour> Behaviours(bool activeOnly)
+        {
+            return roots.ToList().SelectMany(r => r.gameObject.Behaviours(activeOnly)).ToList();
+        }
+
         // Coroutines, then Start before the first Update, then Update, for each active behaviour; then timers.
         public static void Frame(float dt)
         {
             frame++;
             now += dt;
             Time.deltaTime = dt;
-            foreach (MonoBehaviour b in roots.ToList().SelectMany(r => r.gameObject.Behaviours(true)).ToList())
+            foreach (MonoBehaviour b in Behaviours(true))
             {
                 if (!b || !b.gameObject.activeInHierarchy)
                     continue;
@@ -337,7 +342,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            foreach (MonoBehaviour b in roots.ToList().SelectMany(r => r.gameObject.Behaviours(false)).ToList())
+            foreach (MonoBehaviour b in Behaviours(false))
                 b.Call("OnApplicationQuit");
             PlayerPrefs.Save();
         }
