@@ -149,8 +149,11 @@ public class GameTests
     {
         User.language = "en";
         string text = new Language().GetLanguageJson()["lackGold"].ToString();
+        User.language = "jp";
+        string fallback = new Language().GetLanguageJson()["lackGold"].ToString();
         User.language = "cn";
         Assert.Equal("Not enough gold", text);
+        Assert.Equal("金币不足", fallback);
     }
 
     [Fact]
@@ -196,9 +199,14 @@ public class GameTests
         Assert.DoesNotContain(1, User.weapon);
 
         User.gold = 1000;
+        GameObject closed = UnityEngine.Object.Instantiate(Find("GameRoot/UIRoot/GoldUI"));
+        GameFixture.Frames(1);
+        Text closedText = closed.transform.Find("Text").GetComponent<Text>();
+        UnityEngine.Object.Destroy(closed);
         Click(Shop + "Item1/buyBtn");
         Assert.Equal(700, User.gold);
         Assert.Equal("700", TextOf("GameRoot/UIRoot/GoldUI/Text"));
+        Assert.Equal("1000", closedText.text);
         Assert.Contains(1, User.weapon);
         Assert.False(Active(Shop + "Item1/buyBtn"));
 
@@ -325,6 +333,7 @@ public class GameTests
         Assert.All(pieces[0].GetComponent<MeshFilter>().mesh.vertices, v => Assert.True(v.x <= 0));
         Assert.All(pieces[1].GetComponent<MeshFilter>().mesh.vertices, v => Assert.True(v.x >= 0));
         Assert.Equal(new[] { 7, 7 }, pieces.Select(p => p.GetComponent<MeshFilter>().mesh.vertices.Length));
+        Assert.All(pieces, p => Assert.Same(box.GetComponent<Renderer>().material, p.GetComponent<Renderer>().material));
         Assert.True(pieces[0].GetComponent<Rigidbody>().velocity.x < 0 && pieces[1].GetComponent<Rigidbody>().velocity.x > 0);
 
         Hit(dart, bomb);

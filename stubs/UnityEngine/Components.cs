@@ -52,6 +52,8 @@ namespace UnityEngine
         public Material material = new Material();
     }
 
+    public class MeshRenderer : Renderer { }
+
     public class Camera : Behaviour
     {
         public static Camera main { get { return GameObject.Find("Main Camera").GetComponent<Camera>(); } }

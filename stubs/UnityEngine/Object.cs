@@ -47,6 +47,7 @@ namespace UnityEngine
             {
                 foreach (GameObject g in go.Tree(false))
                 {
+                    g.components.ForEach(c => (c as MonoBehaviour)?.Call("OnDestroy"));
                     g.destroyed = true;
                     g.components.ForEach(c => c.destroyed = true);
                 }
@@ -54,6 +55,7 @@ namespace UnityEngine
             }
             else if (obj is Component c)
             {
+                (c as MonoBehaviour)?.Call("OnDestroy");
                 c.gameObject.components.Remove(c);
             }
             obj.destroyed = true;

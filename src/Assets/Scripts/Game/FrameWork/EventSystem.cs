@@ -34,6 +34,18 @@ public class EventSystem : IManager
         }
     }
 
+    public void RemoveListener(GameEvent evt, Action<GameEvent, object> handler)
+    {
+        if (_listeners.ContainsKey(evt))
+        {
+            _listeners[evt] -= handler;
+            if (_listeners[evt] == null)
+            {
+                _listeners.Remove(evt);
+            }
+        }
+    }
+
     public void Dispatch(GameEvent evt, object data = null)
     {
         if (_listeners.ContainsKey(evt))

@@ -44,8 +44,9 @@ public class MeshCut : MonoBehaviour
             GameObject piece = new GameObject(target.name + (side > 0 ? "_0" : "_1"));
             piece.transform.SetParent(target.transform.parent);
             piece.transform.position = target.transform.position;
-            piece.GetComponent<MeshFilter>().mesh = new Mesh { vertices = vertices.ToArray(), triangles = triangles.ToArray() };
-            piece.GetComponent<Rigidbody>().AddForce((dir + normal * side) * force);
+            piece.AddComponent<MeshFilter>().mesh = new Mesh { vertices = vertices.ToArray(), triangles = triangles.ToArray() };
+            piece.AddComponent<MeshRenderer>().material = target.GetComponent<Renderer>().material;
+            piece.AddComponent<Rigidbody>().AddForce((dir + normal * side) * force);
         }
         target.SetActive(false);
     }

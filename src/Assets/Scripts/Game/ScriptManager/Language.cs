@@ -27,6 +27,13 @@ public class Language : IManager
             }
         }
 
+        // 存档里的语言没有对应资源时用默认语言
+        if (_jsonData == null)
+        {
+            string name = new SaveJson().language;
+            _jsonData = JsonMapper.ToObject(Resources.Load<TextAsset>("Language/" + name + "/" + name).text);
+        }
+
         if (_jsonData.Count > 0)
         {
             _jsonData = _jsonData[0];

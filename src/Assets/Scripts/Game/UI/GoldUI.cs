@@ -4,17 +4,23 @@ using UnityEngine.UI;
 public class GoldUI : MonoBehaviour
 {
     Text _text;
+    System.Action<GameEvent, object> _onGoldChanged;
     // Use this for initialization
     void Start()
     {
         _text = transform.Find("Text").GetComponent<Text>();
-        Manager.Get<EventSystem>().AddListener(GameEvent.GOLD_CHANGED, (evt, data) =>
+        Manager.Get<EventSystem>().AddListener(GameEvent.GOLD_CHANGED, _onGoldChanged = (evt, data) =>
         {
             refresh();
         });
 
 
         refresh();
+    }
+
+    void OnDestroy()
+    {
+        Manager.Get<EventSystem>().RemoveListener(GameEvent.GOLD_CHANGED, _onGoldChanged);
     }
 
     void refresh()
