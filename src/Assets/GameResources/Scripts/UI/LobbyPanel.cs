@@ -163,7 +163,7 @@ public class LobbyPanel : IPanel
 
 	public void OnSkill()
 	{
-		Utils.ShowHintMessage(((System.Object)_languageJson["notOpen"]).ToString());
+		Utils.ShowHintMessage(_languageJson["notOpen"].ToString());
 	}
 	private void bombGuide(int level)
 	{

@@ -90,7 +90,7 @@ public class ShopItemUI : MonoBehaviour
 		if (_userData.gold < _data.price)
 		{
             JsonData _languageJson = Manager.Get<Language>().GetLanguageJson();
-            Utils.ShowHintMessage(((System.Object)_languageJson["lackGold"]).ToString());
+            Utils.ShowHintMessage(_languageJson["lackGold"].ToString());
 			return;
 		}
 		_userData.gold -= _data.price;
@@ -111,7 +111,7 @@ public class ShopItemUI : MonoBehaviour
 
 		Dictionary<string,object> _data1 = new Dictionary<string,object>();
 		_data1.Add("buy",_data.id.ToString());
-		_data1.Add("type",_data.type.ToString());
+		_data1.Add("type",_data.type);
 		TapDB.onEvent("shop",_data1);
 	}
 
@@ -127,7 +127,7 @@ public class ShopItemUI : MonoBehaviour
 		}else if(_data.type == "skin"){
 			_userData.usingSkin = _data.id;
 			Set(_data,true);
-			Manager.Get<Game>().ChageSkinTexture(_data.texture.ToString());	
+			Manager.Get<Game>().ChageSkinTexture(_data.texture);	
 		}else if (_data.type == "scenes")
 		{
 			_userData.usingScenes = _data.id;
@@ -136,7 +136,7 @@ public class ShopItemUI : MonoBehaviour
 		}
 		Manager.Get<EventSystem>().Dispatch(GameEvent.SHOP_USE);
 		Dictionary<string,object> _data1 = new Dictionary<string,object>();
-		_data1.Add("类型",_data.type.ToString());
+		_data1.Add("类型",_data.type);
 		TapDB.onEvent("shop_use",_data1);
 	}
 	public void AddModel()

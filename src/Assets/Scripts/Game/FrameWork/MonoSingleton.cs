@@ -10,7 +10,7 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = (T)(GameObject.Find("GameRoot").AddComponent<T>()); //GameObject对象
+                _instance = GameObject.Find("GameRoot").AddComponent<T>(); //GameObject对象
             }
             return _instance;
         }
