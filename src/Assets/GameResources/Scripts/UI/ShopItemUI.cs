@@ -109,10 +109,10 @@ public class ShopItemUI : MonoBehaviour
 		Manager.Get<EventSystem>().Dispatch(GameEvent.GOLD_CHANGED);
 		Manager.Get<EventSystem>().Dispatch(GameEvent.SHOP_BUY);
 
-		Dictionary<string,object> _data1 = new Dictionary<string,object>();
-		_data1.Add("buy",_data.id.ToString());
-		_data1.Add("type",_data.type);
-		TapDB.onEvent("shop",_data1);
+		Dictionary<string,object> _eventData = new Dictionary<string,object>();
+		_eventData.Add("buy",_data.id.ToString());
+		_eventData.Add("type",_data.type);
+		TapDB.onEvent("shop",_eventData);
 	}
 
 	private void onUse()
@@ -135,9 +135,9 @@ public class ShopItemUI : MonoBehaviour
 			Manager.Get<UIManager>().Get("LoadingPanel").GetComponent<LoadingPanel>().CreateScene(_userData.usingScenes-1000+1);
 		}
 		Manager.Get<EventSystem>().Dispatch(GameEvent.SHOP_USE);
-		Dictionary<string,object> _data1 = new Dictionary<string,object>();
-		_data1.Add("类型",_data.type);
-		TapDB.onEvent("shop_use",_data1);
+		Dictionary<string,object> _eventData = new Dictionary<string,object>();
+		_eventData.Add("类型",_data.type);
+		TapDB.onEvent("shop_use",_eventData);
 	}
 	public void AddModel()
 	{
@@ -155,16 +155,16 @@ public class ShopItemUI : MonoBehaviour
 	private void SetInitSkin()
 	{
 		// 武器对应的初始皮肤id=（_data.id + 1）* 100
-		bool a = false;
+		bool hasSkin = false;
 		for (int i = 0; i < _userData.skins.Count; i++)
 		{
 			if (_userData.skins[i] == ((_data.id + 1) * 100))
 			{
-				a = true;
+				hasSkin = true;
 				break;
 			}
 		}
-		if(!a)
+		if(!hasSkin)
 		{
 			_userData.SkinsAdd(((_data.id + 1) * 100));
 		}

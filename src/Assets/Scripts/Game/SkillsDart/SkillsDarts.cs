@@ -33,10 +33,10 @@ public class SkillsDarts : MonoBehaviour
         return transform.forward;
     }
 
-    private void delayDestroy()
+    private void showHitEffect()
     {
-        var tt = Resources.Load("Prefabs/FX/fx_dartshit") as GameObject;
-        var go = GameObject.Instantiate(tt);
+        var fx = Resources.Load("Prefabs/FX/fx_dartshit") as GameObject;
+        var go = GameObject.Instantiate(fx);
         go.transform.position = transform.position;
     }
 
@@ -46,7 +46,7 @@ public class SkillsDarts : MonoBehaviour
         //物体还没有落下地的时候，如果劈到了放置的物品！！
         if (other.gameObject.tag == "Bomb")
         {
-            delayDestroy();
+            showHitEffect();
             Manager.Get<GoodsManager>().RemoveGoodsChild(other.gameObject, string.Empty);
             Destroy(other.gameObject, 0.02f);
             return;
@@ -55,7 +55,7 @@ public class SkillsDarts : MonoBehaviour
         //如果碰到了单个golds的东西，那么单个飞走
         if (other.gameObject.tag == "Goods")
         {
-            delayDestroy();
+            showHitEffect();
             Vector3 fwd = GetDirection();
             Goods goods = other.gameObject.GetComponent<Goods>();
             if (goods.isAlive)
