@@ -48,7 +48,7 @@ public class LobbyPanel : IPanel
 		_handCtrl = transform.Find("HandNode").GetComponent<HandCtrl>();
 		_guideNode = transform.Find("GuideNode").gameObject;
 		_guideNode.SetActive(false);
-		scrollcircle = GameObject.Find("GameRoot/UIRoot/ScrollCircle").gameObject;
+		scrollcircle = GameObject.Find("GameRoot/UIRoot/ScrollCircle");
 
 		Manager.Get<EventSystem>().AddListener(GameEvent.DART_THROW, (evt, data) => {
 			OnPlay();

@@ -24,7 +24,7 @@ public class ShopItemUI : MonoBehaviour
 		_icon = transform.Find("icon").gameObject.GetComponent<Image>();
 		_currency = transform.Find("bottom/text").GetComponent<Text>();
 		EventTriggerListener.Get(_buyBtn).onClick = (GameObject go)=>{onBuy(go);};
-		EventTriggerListener.Get(_useBtn.gameObject).onClick = (GameObject go)=>{onUse();};
+		EventTriggerListener.Get(_useBtn).onClick = (GameObject go)=>{onUse();};
 		_userData = Manager.Get<ConfigManager>().Get<UserConfig>().GetData();
 	}
 
@@ -141,15 +141,15 @@ public class ShopItemUI : MonoBehaviour
 	}
 	public void AddModel()
 	{
-		GameObject gameObject = new GameObject();
+		GameObject model = new GameObject();
 		GameObject ItemPrefab = Resources.Load<GameObject>(_data.prefab_path);
-		gameObject = Instantiate(ItemPrefab);
-		gameObject.transform.SetParent(transform.parent.transform.parent);
-		gameObject.transform.localPosition = new Vector3(0,500,0);
-		gameObject.transform.localScale = new Vector3(150,150,150);
-		gameObject.layer = 5;
+		model = Instantiate(ItemPrefab);
+		model.transform.SetParent(transform.parent.transform.parent);
+		model.transform.localPosition = new Vector3(0,500,0);
+		model.transform.localScale = new Vector3(150,150,150);
+		model.layer = 5;
 		Debug.Log("parent Layer" + transform.parent.gameObject.layer);
-		Debug.Log("self Layer" + gameObject.layer);
+		Debug.Log("self Layer" + model.layer);
 	}
 
 	private void SetInitSkin()

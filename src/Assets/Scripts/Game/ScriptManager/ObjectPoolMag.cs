@@ -76,7 +76,7 @@ public class ObjectPoolMag
             pool[temp] = new Stack();
             pool[temp].Push(go);
         }
-        go.gameObject.SetActive(false);
+        go.SetActive(false);
 
         if (go.GetComponent<DrawBesizerLine>())
         {

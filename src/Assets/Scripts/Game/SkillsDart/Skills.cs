@@ -59,7 +59,7 @@ public class Skills : MonoBehaviour
         {
             saveJson.skillCount = 0;
             transform.parent.Find("AdNode").gameObject.SetActive(true);
-            GameObject.Find("GameRoot/UIRoot/ScrollCircle").gameObject.SetActive(false);
+            GameObject.Find("GameRoot/UIRoot/ScrollCircle").SetActive(false);
 
             Debug.Log("show adnode!");
             return;
@@ -92,9 +92,7 @@ public class Skills : MonoBehaviour
 
         time = 2f;
         GameObject go = GameObject.Instantiate(skillsdarts);
-        go.transform.position = new Vector3(darts.transform.position.x,
-            darts.transform.position.y,
-            darts.transform.position.z);
+        go.transform.position = darts.transform.position;
         xPos += xPosAngle;
         go.GetComponent<Rigidbody>().AddForce((new Vector3(xPos, 0, 1f)) * 1000f);
 

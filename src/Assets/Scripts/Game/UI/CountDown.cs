@@ -21,7 +21,7 @@ public class CountDown : MonoBehaviour {
     {
         while (totalTime >= 0)
         {
-            CountDownTime.GetComponent<Text>().text = totalTime.ToString();
+            CountDownTime.text = totalTime.ToString();
             yield return new WaitForSeconds(1);
             totalTime--;
 

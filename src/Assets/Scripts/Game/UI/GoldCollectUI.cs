@@ -30,7 +30,7 @@ public class GoldCollectUI : MonoBehaviour
             _goldImage.AddComponent<Image>().sprite = this.transform.GetComponent<Image>().sprite;
             _goldImage.transform.localScale = _scale;
             _goldImage.transform.SetParent(_currentObj.transform);
-            _goldImage.transform.localPosition = new Vector3(0, 0, 0);
+            _goldImage.transform.localPosition = Vector3.zero;
             _goldImage.SetActive(true);
 
             float x = UnityEngine.Random.Range(-_radius, _radius);
